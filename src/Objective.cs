@@ -1,0 +1,33 @@
+using UnityEngine;
+
+public class Objective : MonoBehaviour {
+
+	SpriteRenderer sprite;
+
+	/// <summary>
+	/// Null when no SpriteRenderer is attached; both handlers check for it.
+	/// </summary>
+	void Awake () {
+		sprite = gameObject.GetComponent<SpriteRenderer>();
+	}
+
+	void OnEnable () {
+		CurrentObjective.Hostage += objectivesOn;
+		CurrentObjective.None += objectivesOff;
+	}
+
+	void OnDisable () {
+		CurrentObjective.Hostage -= objectivesOn;
+		CurrentObjective.None -= objectivesOff;
+	}
+
+	void objectivesOn () {
+		if (sprite != null) {
+		}
+	}
+
+	void objectivesOff () {
+		if (sprite != null) {
+		}
+	}
+}
