@@ -98,8 +98,7 @@ public class CameraMovement : MonoBehaviour {
                     if (Input.GetMouseButtonDown(0)) {
                         touchPosition = Input.mousePosition;
                         cameraPosition = transform.position;
-                        // Touching empty map clears the current selection; this throws if nothing
-                        // is subscribed.
+                        // Touching empty map clears the current selection.
                         deselectObject();
                     }
                     if (Input.GetMouseButton(0)) {
