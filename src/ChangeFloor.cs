@@ -13,14 +13,15 @@ public class ChangeFloor : MonoBehaviour {
     /// Increases the current and assigned floor
     /// </summary>
     public void levelUp() {
-        // Sends a relative step, not an absolute floor; subscribers keep the actual floor number.
-        changeFloor(1);
+        // Sends a relative step, not an absolute floor; subscribers keep the actual floor number and
+        // subtract the step, so up is -1.
+        changeFloor(-1);
     }
 
     /// <summary>
     /// Decreases the current and assigned floor
     /// </summary>
     public void levelDown() {
-        changeFloor(-1);
+        changeFloor(1);
     }
 }

@@ -167,6 +167,7 @@ public class DrawingManager : MonoBehaviour {
 					if (objPlane.Raycast(camRay, out rayDistance))
 					{
 						startPos = camRay.GetPoint(rayDistance);
+						thisTrail.transform.position = startPos;
 					}
 
 				}else if(Input.touchCount > 0 && Input.GetTouch(0).phase == TouchPhase.Moved)
@@ -190,6 +191,12 @@ public class DrawingManager : MonoBehaviour {
 						Destroy(thisTrail);
 						pathAmount--;
 						redoAmount = pathAmount;
+
+						// As in undoPath, nothing is left to undo at 0.
+						if(pathAmount==0)
+						{
+							undoButton.interactable = false;
+						}
 					}
 
 					drawBegan = false;

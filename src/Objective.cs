@@ -23,11 +23,13 @@ public class Objective : MonoBehaviour {
 
 	void objectivesOn () {
 		if (sprite != null) {
+			sprite.enabled = true;
 		}
 	}
 
 	void objectivesOff () {
 		if (sprite != null) {
+			sprite.enabled = false;
 		}
 	}
 }

@@ -58,6 +58,8 @@ public class SideMenu : MonoBehaviour {
 	}
 
 	public void redditLink () {
+		Application.OpenURL("https://www.reddit.com/");
+
 		deselectObject();
 	}
 

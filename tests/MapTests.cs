@@ -241,6 +241,7 @@ public class MapTests {
 
 	[Fact]
 	public void ObjectiveCyclesTypesAndLocationCyclesTheirLocations() {
+		int Markers(string name) => Engine.Objects().Count(each => each.name == name && each.activeInHierarchy && each.transform.parent.gameObject.name.StartsWith("Bomb"));
 		Player player = Play.Map("tap Objective");
 		Assert.Equal("HOSTAGE", Play.Text("Objective Text"));
 		Assert.Equal(2, Play.Active("Hostage 1F") + Play.Active("Hostage 2F"));
@@ -257,13 +258,13 @@ public class MapTests {
 		player.Lines("tap Objective");
 		Assert.Equal(("SECURE", 2, 0), (Play.Text("Objective Text"), Play.Active("Secure 1F") + Play.Active("Secure 2F"), Play.Active("Hostage 1F")));
 		player.Lines("tap Objective");
-		Assert.Equal(("BOMB", 2, 2, 0), (Play.Text("Objective Text"), Play.Active("A"), Play.Active("B"), Play.Active("Secure 1F")));
+		Assert.Equal(("BOMB", 2, 2, 0), (Play.Text("Objective Text"), Markers("A"), Markers("B"), Play.Active("Secure 1F")));
 		player.Lines("tap Location");
-		Assert.Equal(("Bomb 1F", 1, 1), (Play.Text("Location Text"), Play.Active("A"), Play.Active("B")));
+		Assert.Equal(("Bomb 1F", 1, 1), (Play.Text("Location Text"), Markers("A"), Markers("B")));
 		Assert.True(Play.Get<SpriteRenderer>("Objective Area").enabled);
 
 		player.Lines("tap Objective");
-		Assert.Equal(("NONE", "N/A", 0, 0), (Play.Text("Objective Text"), Play.Text("Location Text"), Play.Active("A"), Play.Active("B")));
+		Assert.Equal(("NONE", "N/A", 0, 0), (Play.Text("Objective Text"), Play.Text("Location Text"), Markers("A"), Markers("B")));
 		Assert.False(Play.Interactable("Location"));
 		Assert.False(Play.Get<SpriteRenderer>("Objective Area").enabled);
 	}
