@@ -160,6 +160,8 @@ public class DrawingManager : MonoBehaviour {
 					DrawingPath drawPath = thisTrail.GetComponent<DrawingPath>();
 					drawPath.pathNumber = pathAmount;
 					drawPath.floorNumber = currentFloor;
+					// The clone copies its original's visibility, which a floor change may have turned off.
+					UpdateFloor(currentFloor);
 
 					Ray camRay = Camera.main.ScreenPointToRay(Input.mousePosition);	
 					float rayDistance;

@@ -101,6 +101,7 @@ public class SpriteManager : MonoBehaviour {
 		SpriteIcon icon = thisSprite.GetComponent<SpriteIcon>();
 		icon.floorNumber = currentFloor;							//Send current floor
 		icon.spriteNumber = number;									//Set unique sprite id
+		UpdateFloor(currentFloor);									//Show the copy on this floor, as its original may be hidden
 
 		DragSprite drag = thisSprite.GetComponent<DragSprite>();
 		drag.trashRect = trashIcon.GetComponent<RectTransform>();	//Send trash rect

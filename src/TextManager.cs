@@ -99,6 +99,8 @@ public class TextManager : MonoBehaviour {
 		customText.floorNumber = currentFloor;							//Send current floor number
 		// The colour index is stored on the text object so it can be used after creation.
 		customText.colorNumber = colorNumber;							//Send selected text color
+		customText.textNumber = 0;										//Created text can be cleared, unlike -1 headers
+		UpdateFloor(currentFloor);										//Show the copy on this floor, as its original may be hidden
 
 		// Listeners such as SpriteManager.addIcon react here, toggling the icon panel.
 		textCreated();													//Send new text has been created
