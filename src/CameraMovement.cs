@@ -201,9 +201,8 @@ public class CameraMovement : MonoBehaviour {
         // is about 3.6 and maxY is 2.
         float width = height * Screen.width / Screen.height;
         // Calculates amount of map that is "off-screen"
-        maxX = (mapWidth - width) / 2;
-        // If the view is wider than the map, maxX goes negative and minX goes above it.
-        // Mathf.Clamp then pins the camera to one edge instead of the centre.
+        // If the view is wider than the map, maxX stays at 0 so the camera is held at the centre.
+        maxX = Mathf.Max((mapWidth - width) / 2, 0);
         minX = -maxX;
         maxY = (mapHeight - height) / 2;
         minY = -maxY;

@@ -345,7 +345,10 @@ public class DrawingManager : MonoBehaviour {
 		// level is subtracted, so a positive level lowers the floor number.
 		currentFloor -= level;
 
-		UpdateFloor(currentFloor);
+		if(UpdateFloor != null)
+		{
+			UpdateFloor(currentFloor);
+		}
 	}
 
 	//Disabling drawing

@@ -160,10 +160,12 @@ public class MapObjectives : MonoBehaviour {
 	void hideBombs () {
 		if (bombNumber == Bombs.Count) {
 			for (int i = 0; i < Bombs.Count; i++) {
+				Bombs[i].SetActive(false);
 				BombAs[i].SetActive(false);
 				BombBs[i].SetActive(false);
 			}
 		} else {
+			Bombs[bombNumber].SetActive(false);
 			BombAs[bombNumber].SetActive(false);
 			BombBs[bombNumber].SetActive(false);
 		}

@@ -21,15 +21,18 @@ public class SelectSprite : MonoBehaviour {
 	public bool infinite;
 
 	/// <summary>
-	/// Subscribed before CheckAmount is raised, so any returnInfo raised during that call is
-	/// counted from zero.
+	/// Subscribed to returnInfo only while its own CheckAmount is raised, so the replies are counted
+	/// from zero and replies to another button's request for the same number are not counted.
 	/// </summary>
 	void OnEnable () {
 		DrawingManager.Clear += clearIcon;
 		SpriteIcon.returnInfo += checkAmount;
 
 		currentAmount = 0;
-		CheckAmount(spriteNumber);
+		if (CheckAmount != null) {
+			CheckAmount(spriteNumber);
+		}
+		SpriteIcon.returnInfo -= checkAmount;
 	}
 
 	void OnDisable () {

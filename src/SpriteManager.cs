@@ -153,7 +153,9 @@ public class SpriteManager : MonoBehaviour {
 		currentFloor -= level;										//Update current floor
 		// Icons compare against this absolute floor, so every listener must start from the same
 		// zero.
-		UpdateFloor(currentFloor);                                  //Send new floor to icons
+		if (UpdateFloor != null) {
+			UpdateFloor(currentFloor);                              //Send new floor to icons
+		}
 	}
 
 	/// <summary>

@@ -151,6 +151,8 @@ public class TextManager : MonoBehaviour {
 	/// </summary>
 	void changeFloor(int level) {
 		currentFloor -= level;						//Update current floor
-		UpdateFloor(currentFloor);                  //Send new floor to text
+		if (UpdateFloor != null) {
+			UpdateFloor(currentFloor);              //Send new floor to text
+		}
 	}
 }

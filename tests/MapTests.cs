@@ -44,6 +44,15 @@ public class MapTests {
 		Assert.False(Play.Interactable("Zoom Out"));
 		Assert.True(Play.Interactable("Zoom In"));
 		Play.At(0.06f, 0, Camera.main.transform.position);
+
+		// On a 20:9 phone the view at size 6 is wider than the map: the camera is held at the centre.
+		Screen.width = 2400;
+		try {
+			player.Lines("tap Zoom In");
+			Play.At(0, 0, Camera.main.transform.position);
+		} finally {
+			Screen.width = 1920;
+		}
 	}
 
 	[Fact]
@@ -264,7 +273,7 @@ public class MapTests {
 		Assert.True(Play.Get<SpriteRenderer>("Objective Area").enabled);
 
 		player.Lines("tap Objective");
-		Assert.Equal(("NONE", "N/A", 0, 0), (Play.Text("Objective Text"), Play.Text("Location Text"), Markers("A"), Markers("B")));
+		Assert.Equal(("NONE", "N/A", 0, 0, 0), (Play.Text("Objective Text"), Play.Text("Location Text"), Markers("A"), Markers("B"), Play.Active("Bomb 1F")));
 		Assert.False(Play.Interactable("Location"));
 		Assert.False(Play.Get<SpriteRenderer>("Objective Area").enabled);
 	}

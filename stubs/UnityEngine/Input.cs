@@ -72,9 +72,12 @@ namespace UnityEngine {
 		public static float deltaTime => 1f / 60;
 	}
 
+	/// <summary>
+	/// The device's screen in pixels: 1920 x 1080 unless the host sets another.
+	/// </summary>
 	public static class Screen {
-		public static int width => 1920;
-		public static int height => 1080;
+		public static int width = 1920;
+		public static int height = 1080;
 	}
 
 	/// <summary>

@@ -78,6 +78,10 @@ namespace UnityEngine {
 		public static float Clamp(float value, float min, float max) {
 			return value < min ? min : value > max ? max : value;
 		}
+
+		public static float Max(float a, float b) {
+			return Math.Max(a, b);
+		}
 	}
 
 	public struct Ray {
