@@ -6,7 +6,7 @@ public class SelectSprite : MonoBehaviour {
 	/// <summary>
 	/// Arguments are the sprite number and its category flags.
 	/// </summary>
-	public delegate void Sprite (int number, bool attacker, bool defender, bool gadget, bool misc);
+	public delegate void SpriteEvent (int number, bool attacker, bool defender, bool gadget, bool misc);
 	public delegate void SpriteCheck (int id);
 
 	public int maxAmount = 1;
@@ -92,7 +92,7 @@ public class SelectSprite : MonoBehaviour {
 		}
 	}
 
-	public static event Sprite DestroySprite;
-	public static event Sprite SpriteSelected;
+	public static event SpriteEvent DestroySprite;
+	public static event SpriteEvent SpriteSelected;
 	public static event SpriteCheck CheckAmount;
 }
