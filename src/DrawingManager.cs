@@ -153,7 +153,7 @@ public class DrawingManager : MonoBehaviour {
 					redoAmount = pathAmount;
 
 					//Instantiate our path and checking for which floor it is on, as well as it's path number
-					thisTrail = Instantiate(PathColors[colorNumber], transform.position, Quaternion.identity) as GameObject;
+					thisTrail = Instantiate(PathColors[colorNumber], transform.position, Quaternion.identity);
 					// Width is applied at spawn, so toggling only affects later strokes.
 					thisTrail.GetComponent<TrailRenderer>().startWidth = pathWidth;
 

@@ -19,7 +19,7 @@ public class ToggleMapKey : MonoBehaviour {
         //Display map key if the user toggled it on before
         else {
 			mapKey.SetActive(true);													//Show map key
-			buttonText.color = new Color((255 / 255f), (255 / 255f), (255 / 255f), 1);
+			buttonText.color = Color.white;
 
 		}
 	}
@@ -29,7 +29,7 @@ public class ToggleMapKey : MonoBehaviour {
         if (PlayerPrefs.HasKey("mapKeyOff")) {            
             PlayerPrefs.DeleteKey("mapKeyOff");
 			mapKey.SetActive(true);													//Show map key	
-			buttonText.color = new Color((255 / 255f), (255 / 255f), (255 / 255f), 1);
+			buttonText.color = Color.white;
 		}
 
         //Hide map key

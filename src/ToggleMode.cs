@@ -45,7 +45,7 @@ public class ToggleMode : MonoBehaviour {
 			pathColor.interactable = true;				//Set path color interactable
             // Full white marks the colour button as usable in draw mode; translucent grey marks it
             // disabled.
-            colorBorder.color = new Color(1, 1, 1, 1);	//Change color button to white
+            colorBorder.color = Color.white;	//Change color button to white
 			centerIndicator.SetActive(false);			//Hide center Indicator
         }
 
