@@ -3,13 +3,10 @@ using UnityEngine.UI;
 using UnityEngine.SceneManagement;
 
 /// <summary>
-/// Listens to the back button on Android
+/// Listens to the back button on Android. Escape is how Unity reports the Android back key, so each
+/// press closes one layer only, checked from the topmost panel down.
 /// </summary>
 public class BackButton : MonoBehaviour {
-    /// <summary>
-    /// Escape is how Unity reports the Android back key, so each press closes one layer only,
-    /// checked from the topmost panel down.
-    /// </summary>
     public NativeShare nativeShare;
     public GameObject screenshotPanel;
     public GameObject quitPanel;

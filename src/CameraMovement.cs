@@ -16,15 +16,15 @@ public class CameraMovement : MonoBehaviour {
     public Button zoomIn;
     public Button zoomOut;
 
-    /// <summary>
-    /// The camera area is fixed at 25 by 14 world units, which CalcMinMax uses to keep the view
-    /// over the map.
-    /// </summary>
     float zoomSpeed = 1f;
     Vector3 touchPosition = Vector3.zero;
     Vector3 currentPosition = Vector3.zero;
     Vector3 cameraPosition = Vector3.zero;
     bool lookMode = true;
+    /// <summary>
+    /// The camera area is fixed at 25 by 14 world units, which CalcMinMax uses to keep the view
+    /// over the map.
+    /// </summary>
     float mapWidth = 25;
     float mapHeight = 14;
     float previousDistance;
