@@ -1,4 +1,4 @@
-// The two scenes that the Unity editor would hold, built in code as ../shared/scenes.md lays them out:
+// The two scenes that the Unity editor would hold, built in code:
 // every public field wired as the editor would, with blank named sprites for art.
 using System.Collections.Generic;
 using UnityEngine;

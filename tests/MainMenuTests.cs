@@ -1,4 +1,4 @@
-// The jobs of the main_menu scene (M1..M5 of jobs.md), played through the player.
+// The jobs of the main_menu scene, played through the player.
 using System.Linq;
 using UnityEngine;
 using UnityEngine.UI;

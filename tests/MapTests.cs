@@ -1,4 +1,4 @@
-// The jobs of the map scene (P1..P24 of jobs.md), played through the player, with the rules they rest on.
+// The jobs of the map scene, played through the player, with the rules they rest on.
 using System.IO;
 using System.Linq;
 using UnityEngine;
